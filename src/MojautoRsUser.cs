@@ -1,0 +1,25 @@
+using System.Diagnostics;
+using Serenity;
+
+namespace Obsalin
+{
+	public class MojautoRsUser
+	{
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private MojautoRsUserData _data;
+
+		public MojautoRsUserData Data
+		{
+			[DebuggerStepThrough]
+			get
+			{
+				return _data;
+			}
+			[DebuggerStepThrough]
+			set
+			{
+				_data = value;
+			}
+		}
+	}
+}
