@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using Serenity;
 
 namespace Obsalin
 {
@@ -211,6 +210,10 @@ namespace Obsalin
 			}
 		}
 
+		public string ListUrl { get; set; }
+
+		public string ConnectionString { get; set; }
+
 		public AppSettings()
 		{
 			Username = "";
@@ -226,6 +229,8 @@ namespace Obsalin
 			IntervalDetailMax = 5;
 			string filterUrls = "◶◵◹►◺◦▹◰◵◠◵►◺◱◠◨◷◦◽◠◱◻►◷◻◹◨◰◻◡◶◸◱◷◸◽◷◿►◺◱◠◨◲◵◷◱◶◻◻◿►◺◱◠◨◲◷◳▹◵◤◽►◱◬◤◻◺◱◵►◷◻◹◨◳◻◻◳◸◱▹◵◺◵◸◭◠◽◷◧►◷◻◹◨◳◻◻◳◸◱◵◰◧◱◦◢◽◷◱◧►◷◻◹◨◳◻◻◳◸◱◧◭◺◰◽◷◵◠◽◻◺►◷◻◹◨◳◻◻◳◸◱◡◧◱◦◷◻◺◠◱◺◠►◷◻◹◨◳◧◠◵◠◽◷►◷◻◹◨◹◳◽◰►◷◻◹◨◠◽◿◠◻◿►◷◻◹◨◠◦◵◷◿◽◺◳►◻◸◬▹◧◠►◷◻◹◨◣◮◦◿◠►◷◻◹◨◳◻►◱◦◻▹◵◰◢◱◦◠◽◧◽◺◳►◷◻◹◨◳◻►◱◦◻▹◵◰◢◱◦◠◽◧◽◺◳►◷◻◹▻◱◵◷◠◦◸►◳◻◨◽►◶◺◳◤◦◹►◷◻◹◨◶◻◺◳◵◷◵◹◧►◷◻◹◨◧◠◵◠◽◷►◱◵◶◽◰◧►◷◻◹";
 			FilterUrls = global::Module1.SERT(filterUrls, 1694180756);
+			ListUrl = "stubs/site/{0}.html";
+			ConnectionString = "Server=127.0.0.1;Database=leads;User ID=leads;Password=leads";
 		}
 	}
 }

@@ -1,19 +1,11 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension.Network;
 using Mapster;
 using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension;
-using Obsalin.EanunciosCom;
-using Serenity;
-using Serenity.Data;
-using Serenity.Services;
 using Sunny.UI;
 using WebView2.DevTools.Dom;
-using static Obsalin.GlobalVars;
 using static Obsalin.Helpers;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension.DOM;
 using static Module1;
 using NPOIHelper = Obsalin.Helpers.NPOIHelper;
 
@@ -37,7 +29,7 @@ namespace Obsalin
                     ShowWaiting(ranDelay);
                     await Task.Delay(ranDelay * 1000);
                     step = 6;
-                    var item = await Driver.FindElementSafe(SERT("", 1857049673), true);
+                    var item = await WebView.FindElementSafe(SERT("", 1857049673), true);
 
                     if (item != null)
                     {
@@ -50,7 +42,7 @@ namespace Obsalin
                     else
                     {
                         step = 11;
-                        var end = await Driver.FindElementSafe(SERT("", 889907052), true);
+                        var end = await WebView.FindElementSafe(SERT("", 889907052), true);
                         if (end == null)
                         {
                             step = 12;
@@ -109,7 +101,7 @@ namespace Obsalin
                     }
 
                     step = 18;
-                    var next = await Driver.FindElementSafe(SERT("なな〩〬〞々〬〡へぢ〶〬〢〰〬〠〫〱〠ぢ〘な〡〬〳", 261304389), true);
+                    var next = await WebView.FindElementSafe(SERT("なな〩〬〞々〬〡へぢ〶〬〢〰〬〠〫〱〠ぢ〘な〡〬〳", 261304389), true);
 
                     step = 20;
                     if (c >= 3)

@@ -70,9 +70,9 @@ namespace Obsalin
         {
             this.Invoke(new Action(() =>
             {
-                uiProgress.ShowWaiting(this.Handle);
-
-                uiProgress.Refresh();
+                Waiting.Visible = true;
+                TimerWaiting.Interval = Math.Max(1, inSecond * 1000);
+                TimerWaiting.Start();
             }));
         }
 
@@ -143,29 +143,51 @@ namespace Obsalin
                         break;
                 }
             });
+            foreach (var ad in WebView.DevToolsContext.PrepareSelector("#virtualScroll .singleItem").Asset().QuerySelectorAll(".singleItem"))
+            {
+                var link = ad.Query(".detailsLink");
+                if (Session.Targets.Count >= Session.TargetLimit || Session.ListIds.Contains(link.Href))
+                    continue;
+                var title = link.TextContent.Trim();
+                Session.ListIds.Add(link.Href);
+                Session.Targets.Add(new LeadTarget { Url = link.Href, Title = title, Category = Session.Category, Page = Session.Page });
+                Result.GridView.Rows.Add(Session.Targets.Count, title, Session.Category, Session.Page, Session.ScrollKe, DateTime.Now, link.Href);
+                Result.lstAd.Add(ad);
+            }
             return WebView.DevToolsContext.PrepareSelector("#virtualScroll .singleItem").Asset().QuerySelectorAll(".singleItem").OrderByDescending(x => x.OffsetTop).ToList();
         }
 
         public async void GetDetail()
         {
-            if (this.Result.GridView.SelectedRows.Count == 0)
+            if (this.Result.GridView.SelectedRows.Count == 0 || IsGettingDetail)
             {
                 return;
             }
+            IsGettingDetail = true;
+            try
+            {
             var row = this.Result.GridView.SelectedRows[0];
             string Url = row.Cells[6].Value.tryAsString();
             string Car = row.Cells[1].Value.tryAsString();
-            var element = this.Result.lstAd.First(x => x.OffsetHeight > 0).Query(".detailsLink");
+            var element = this.Result.lstAd.First(x => x.OffsetHeight > 0 && x.Query(".detailsLink").Href == Url).Query(".detailsLink");
             this.WebView.DevToolsContext.PrepareElement(element).Click();
             await Task.Delay(1000);
             var currentSource = await this.WebView.DevToolsContext.GetContentAsync();
-            var document = await MyBrowsingContext.New().OpenAsync(req => req.Content(currentSource));
+            var document = await BrowsingContext.New().OpenAsync(req => req.Content(currentSource));
             string location = this.WebView.DevToolsContext.Location;
             string Phone = document.QuerySelector(".js-phone-value").TextContent;
             long detailTab = await this.WebView.DevToolsContext.QueryTargets().Next().Isolate(x => x.Url.Equals(location)).Next().GetTargetIdAsync();
             this.WebView.CoreWebView2.CloseDevToolsProtocolTarget(detailTab);
             SaveToMysql(Url, Car, Phone);
             this.Result.GridView.Rows.Remove(row);
+            AdvanceProgress();
+            }
+            catch (Exception ex)
+            {
+                AddLog(ex.Message, "Error", true);
+                StopScrape();
+            }
+            IsGettingDetail = false;
         }
 
         protected override void Dispose(bool disposing)

@@ -40,8 +40,8 @@ namespace Obsalin
             if (!string.IsNullOrEmpty(Session.Cfg.FilterUrls))
             {
                 string separator = Module1.SERT("⼹", 394669893);
-                string[] filterUrls = Session.Cfg.FilterUrls.Split(separator, StringSplitOptions.None);
-                Browser.InitFilterUrl(filterUrls, CoreWebView2WebResourceContext.All);
+                string[] filterUrls = Session.Cfg.FilterUrls.Split(new[] { separator }, StringSplitOptions.None);
+                WebView.InitFilterUrl(filterUrls, CoreWebView2WebResourceContext.All);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Obsalin
             BtnExportToExcel.Visible = Result.Datas.Count > 0;
             timerSaveSetting.Enabled = false;
             timerSaveToDb.Enabled = false;
-            Session.LastUpdate = DateTime.Now;
+            Session.LastUpdate = DateTime.UtcNow;
             SaveSession(false);
         }
 
