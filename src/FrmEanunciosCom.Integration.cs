@@ -166,21 +166,21 @@ namespace Obsalin
             IsGettingDetail = true;
             try
             {
-            var row = this.Result.GridView.SelectedRows[0];
-            string Url = row.Cells[6].Value.tryAsString();
-            string Car = row.Cells[1].Value.tryAsString();
-            var element = this.Result.lstAd.First(x => x.OffsetHeight > 0 && x.Query(".detailsLink").Href == Url).Query(".detailsLink");
-            this.WebView.DevToolsContext.PrepareElement(element).Click();
-            await Task.Delay(1000);
-            var currentSource = await this.WebView.DevToolsContext.GetContentAsync();
-            var document = await BrowsingContext.New().OpenAsync(req => req.Content(currentSource));
-            string location = this.WebView.DevToolsContext.Location;
-            string Phone = document.QuerySelector(".js-phone-value").TextContent;
-            long detailTab = await this.WebView.DevToolsContext.QueryTargets().Next().Isolate(x => x.Url.Equals(location)).Next().GetTargetIdAsync();
-            this.WebView.CoreWebView2.CloseDevToolsProtocolTarget(detailTab);
-            SaveToMysql(Url, Car, Phone);
-            this.Result.GridView.Rows.Remove(row);
-            AdvanceProgress();
+                var row = this.Result.GridView.SelectedRows[0];
+                string Url = row.Cells[6].Value.tryAsString();
+                string Car = row.Cells[1].Value.tryAsString();
+                var element = this.Result.lstAd.First(x => x.OffsetHeight > 0 && x.Query(".detailsLink").Href == Url).Query(".detailsLink");
+                this.WebView.DevToolsContext.PrepareElement(element).Click();
+                await Task.Delay(1000);
+                var currentSource = await this.WebView.DevToolsContext.GetContentAsync();
+                var document = await BrowsingContext.New().OpenAsync(req => req.Content(currentSource));
+                string location = this.WebView.DevToolsContext.Location;
+                string Phone = document.QuerySelector(".js-phone-value").TextContent;
+                long detailTab = await this.WebView.DevToolsContext.QueryTargets().Next().Isolate(x => x.Url.Equals(location)).Next().GetTargetIdAsync();
+                this.WebView.CoreWebView2.CloseDevToolsProtocolTarget(detailTab);
+                SaveToMysql(Url, Car, Phone);
+                this.Result.GridView.Rows.Remove(row);
+                AdvanceProgress();
             }
             catch (Exception ex)
             {

@@ -84,6 +84,7 @@ namespace Obsalin
 			using (var dialog = new Form { Text = BtnOtherOptions.Text, ClientSize = new System.Drawing.Size(500, 500) })
 			{
 				dialog.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = Session.Cfg });
+				dialog.Controls.Add(new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK });
 				dialog.ShowDialog(this);
 			}
 			ApplyFilterUrls();
@@ -125,6 +126,7 @@ namespace Obsalin
 					Session.JmlInsert++;
 				}
 			}
+			Result.Datas.RemoveAll(l => l.Url == url);
 			Result.Datas.Add(new Lead { Url = url, Title = car, Phone = phone, List = SaveToList.Text, Date = DateTime.UtcNow });
 			AddLog(texts.Saved + ": " + url);
 		}
@@ -147,11 +149,11 @@ namespace Obsalin
 				AddLog(ex.Message, "Error");
 			}
 			BtnRefreshList_Click(sender, e);
-			SaveToList.Text = name;
 		}
 
 		private void BtnRefreshList_Click(object sender, EventArgs e)
 		{
+			var name = SaveToList.Text;
 			SaveToList.Items.Clear();
 			try
 			{
@@ -168,6 +170,7 @@ namespace Obsalin
 			{
 				AddLog(ex.Message, "Error");
 			}
+			SaveToList.Text = name;
 		}
 	}
 }

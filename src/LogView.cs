@@ -13,6 +13,7 @@ namespace Obsalin
 		public LogView()
 		{
 			Controls.Add(GridView);
+			GridView.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 		}
 
 		public List<Log> Datas

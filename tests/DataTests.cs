@@ -28,6 +28,7 @@ namespace Obsalin.Tests
 				Assert.Equal(3L, Window.Sql("SELECT COUNT(*) FROM leads"));
 				Assert.Equal(new[] { 3, 1, 4 }, new[] { form.Session.JmlInsert, form.Session.JmlIgnored, form.Progres.Value });
 				Assert.Equal(3, form.Result.Datas.Count);
+				Assert.Single(form.WebView.CoreWebView2.Targets);
 			}
 		}
 
@@ -79,6 +80,34 @@ namespace Obsalin.Tests
 				Assert.False(form.Category.Enabled);
 				Window.Wait(() => form.Result.GridView.Rows.Count == 0);
 				Assert.Equal(4, form.Session.JmlInsert + form.Session.JmlIgnored);
+			}
+		}
+
+		[Fact]
+		public void A_failing_save_stops_the_run_and_keeps_the_queue()
+		{
+			using (var form = Window.Open())
+			{
+				form.Session.Cfg.ConnectionString += "wrong";
+				Window.Start(form, 10);
+				Window.Wait(() => form.Session.Targets.Count > 0 && !form.Session.IsProcessing);
+				Assert.Equal(4, form.Result.GridView.Rows.Count);
+				Assert.True(form.BtnContinue.Visible);
+				Assert.Contains(form.Log.Datas, l => l.Category == "Error");
+			}
+		}
+
+		[Fact]
+		public void Next_page_link_queues_the_ads_of_the_next_page()
+		{
+			using (var form = Window.Open())
+			{
+				Window.Start(form, 10);
+				Window.Wait(() => form.Session.Targets.Count > 0);
+				form.ScrollAndNextPage();
+				Window.Wait(() => form.Session.Targets.Count == 5);
+				Assert.EndsWith("ad5.html", form.Session.Targets[4].Url);
+				Window.Wait(() => form.Result.GridView.Rows.Count == 0);
 			}
 		}
 
