@@ -143,7 +143,8 @@ namespace Obsalin
                         break;
                 }
             });
-            foreach (var ad in WebView.DevToolsContext.PrepareSelector("#virtualScroll .singleItem").Asset().QuerySelectorAll(".singleItem"))
+            var ads = WebView.DevToolsContext.PrepareSelector("#virtualScroll .singleItem").Asset().QuerySelectorAll(".singleItem").ToList();
+            foreach (var ad in ads)
             {
                 var link = ad.Query(".detailsLink");
                 if (Session.Targets.Count >= Session.TargetLimit || Session.ListIds.Contains(link.Href))
@@ -154,7 +155,7 @@ namespace Obsalin
                 Result.GridView.Rows.Add(Session.Targets.Count, title, Session.Category, Session.Page, Session.ScrollKe, DateTime.Now, link.Href);
                 Result.lstAd.Add(ad);
             }
-            return WebView.DevToolsContext.PrepareSelector("#virtualScroll .singleItem").Asset().QuerySelectorAll(".singleItem").OrderByDescending(x => x.OffsetTop).ToList();
+            return ads.OrderByDescending(x => x.OffsetTop).ToList();
         }
 
         public async void GetDetail()

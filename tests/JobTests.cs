@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
-using NPOI.XSSF.UserModel;
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace Obsalin.Tests
