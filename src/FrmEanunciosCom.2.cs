@@ -88,7 +88,7 @@ namespace Obsalin
                     await GetList();
                     if (!Session.IsProcessing) return;
                     step = 16;
-                    var last = urls.LastOrDefault();
+                    var last = urls.FirstOrDefault();
                     if (last != null) await last.ScrollIntoViewIfNeededAsync();
 
                     step = 17;

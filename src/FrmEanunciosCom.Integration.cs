@@ -160,14 +160,14 @@ namespace Obsalin
 
         public async void GetDetail()
         {
-            if (this.Result.GridView.SelectedRows.Count == 0 || IsGettingDetail)
+            if (this.Result.GridView.Rows.Count == 0 || IsGettingDetail)
             {
                 return;
             }
             IsGettingDetail = true;
             try
             {
-                var row = this.Result.GridView.SelectedRows[0];
+                var row = this.Result.GridView.SelectedRows.Count > 0 ? this.Result.GridView.SelectedRows[0] : this.Result.GridView.Rows[0];
                 string Url = row.Cells[6].Value.tryAsString();
                 string Car = row.Cells[1].Value.tryAsString();
                 var element = this.Result.lstAd.First(x => x.OffsetHeight > 0 && x.Query(".detailsLink").Href == Url).Query(".detailsLink");
@@ -176,7 +176,7 @@ namespace Obsalin
                 var currentSource = await this.WebView.DevToolsContext.GetContentAsync();
                 var document = await BrowsingContext.New().OpenAsync(req => req.Content(currentSource));
                 string location = this.WebView.DevToolsContext.Location;
-                string Phone = document.QuerySelector(".js-phone-value").TextContent;
+                string Phone = document.QuerySelector(".js-phone-value")?.TextContent;
                 long detailTab = await this.WebView.DevToolsContext.QueryTargets().Next().Isolate(x => x.Url.Equals(location)).Next().GetTargetIdAsync();
                 this.WebView.CoreWebView2.CloseDevToolsProtocolTarget(detailTab);
                 SaveToMysql(Url, Car, Phone);

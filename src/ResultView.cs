@@ -13,7 +13,6 @@ namespace Obsalin
 		public ResultView()
 		{
 			Controls.Add(GridView);
-			GridView.RowsAdded += (s, e) => GridView.CurrentCell = GridView.CurrentCell ?? GridView.Rows[e.RowIndex].Cells[0];
 		}
 
 		public void Translate()

@@ -76,6 +76,8 @@ namespace Obsalin.Tests
 				form.BtnProses.PerformClick();
 				Assert.True(form.BtnContinue.Visible);
 				Assert.True(form.Category.Enabled);
+				Window.Wait(() => form.WebView.CoreWebView2.Targets.Count == 1);
+				form.Result.GridView.ClearSelection();
 				form.BtnContinue.PerformClick();
 				Assert.False(form.Category.Enabled);
 				Window.Wait(() => form.Result.GridView.Rows.Count == 0);
