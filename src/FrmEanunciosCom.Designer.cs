@@ -70,7 +70,7 @@ namespace Obsalin
 
 			BtnActions.Click += (s, e) => actions.Show(BtnActions, 0, BtnActions.Height);
 			BtnProses.Click += BtnProses_Click;
-			BtnContinue.Click += (s, e) => ResetControlsWhenIdle();
+			BtnContinue.Click += (s, e) => SetControlsForProcessing();
 			BtnOtherOptions.Click += BtnOtherOptions_Click;
 			BtnExportToExcel.Click += BtnExportToExcel_Click;
 			BtnAddList.Click += BtnAddList_Click;

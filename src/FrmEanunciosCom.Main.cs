@@ -49,7 +49,7 @@ namespace Obsalin
 			Result.lstAd.Clear();
 			Progres.Maximum = Session.TargetLimit;
 			Progres.Value = 0;
-			ResetControlsWhenIdle();
+			SetControlsForProcessing();
 			Session.IsStopScroll = false;
 			WebView.CoreWebView2.Navigate(string.Format(Session.Cfg.ListUrl, GetCategoryId(Session.Category)));
 		}

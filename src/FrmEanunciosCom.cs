@@ -7,7 +7,7 @@ namespace Obsalin
 {
     public partial class FrmEanunciosCom : FrmWithCallBack
     {
-        private void ResetControlsWhenIdle()
+        private void SetControlsForProcessing()
         {
             BtnContinue.Visible = false;
             if (Session.LastProcess == Module1.SERT("", 216316642))
