@@ -111,21 +111,21 @@ namespace Obsalin
         public async void ScrollAndNextPage()
         {
             await Task.Delay(1);
-            var handleScroll = this.WebView.DevToolsContext.PrepareSelector("html").Scroll().ScrolledToEnd;
+            var scrolledToEnd = this.WebView.DevToolsContext.PrepareSelector("html").Scroll().ScrolledToEnd;
             this.WebView.DevToolsContext.Scroll(0, 300);
             var list = await this.GetList();
             if (list.Count < 20)
             {
                 if (this.WebView.AllowParentClick("#right-actions .btn-pagination.pag-next", 10, 0, 100))
-                    handleScroll = this.WebView.DevToolsContext.PrepareSelector("html").Scroll().ScrolledToEnd;
+                    scrolledToEnd = this.WebView.DevToolsContext.PrepareSelector("html").Scroll().ScrolledToEnd;
                 else
-                    handleScroll = true;
+                    scrolledToEnd = true;
 
                 this.WebView.DevToolsContext.ScrollTo("#right-actions");
 
                 for (int i = 0; i < 20; i++)
                 {
-                    if (!handleScroll)
+                    if (!scrolledToEnd)
                         this.WebView.DevToolsContext.Scroll(0, 300);
                     await Task.Delay(300);
                 }
