@@ -218,8 +218,8 @@ namespace Obsalin
 		{
 			Username = "";
 			Password = "";
-			PhoneFormat = global::Module1.SERT("", 1516013390);
-			FilterPhoneInitial = global::Module1.SERT("", 1797240670);
+			PhoneFormat = Module1.SERT("", 1516013390);
+			FilterPhoneInitial = Module1.SERT("", 1797240670);
 			IsSaveOnlyHasPhone = true;
 			IntervalListMin = 1;
 			IntervalListMax = 5;
@@ -227,7 +227,7 @@ namespace Obsalin
 			IntervalNextPageMax = 5;
 			IntervalDetailMin = 1;
 			IntervalDetailMax = 5;
-			FilterUrls = global::Module1.SERT("◶◵◹►◺◦▹◰◵◠◵►◺◱◠◨◷◦◽◠◱◻►◷◻◹◨◰◻◡◶◸◱◷◸◽◷◿►◺◱◠◨◲◵◷◱◶◻◻◿►◺◱◠◨◲◷◳▹◵◤◽►◱◬◤◻◺◱◵►◷◻◹◨◳◻◻◳◸◱▹◵◺◵◸◭◠◽◷◧►◷◻◹◨◳◻◻◳◸◱◵◰◧◱◦◢◽◷◱◧►◷◻◹◨◳◻◻◳◸◱◧◭◺◰◽◷◵◠◽◻◺►◷◻◹◨◳◻◻◳◸◱◡◧◱◦◷◻◺◠◱◺◠►◷◻◹◨◳◧◠◵◠◽◷►◷◻◹◨◹◳◽◰►◷◻◹◨◠◽◿◠◻◿►◷◻◹◨◠◦◵◷◿◽◺◳►◻◸◬▹◧◠►◷◻◹◨◣◮◦◿◠►◷◻◹◨◳◻►◱◦◻▹◵◰◢◱◦◠◽◧◽◺◳►◷◻◹◨◳◻►◱◦◻▹◵◰◢◱◦◠◽◧◽◺◳►◷◻◹▻◱◵◷◠◦◸►◳◻◨◽►◶◺◳◤◦◹►◷◻◹◨◶◻◺◳◵◷◵◹◧►◷◻◹◨◧◠◵◠◽◷►◱◵◶◽◰◧►◷◻◹", 1694180756);
+			FilterUrls = Module1.SERT("◶◵◹►◺◦▹◰◵◠◵►◺◱◠◨◷◦◽◠◱◻►◷◻◹◨◰◻◡◶◸◱◷◸◽◷◿►◺◱◠◨◲◵◷◱◶◻◻◿►◺◱◠◨◲◷◳▹◵◤◽►◱◬◤◻◺◱◵►◷◻◹◨◳◻◻◳◸◱▹◵◺◵◸◭◠◽◷◧►◷◻◹◨◳◻◻◳◸◱◵◰◧◱◦◢◽◷◱◧►◷◻◹◨◳◻◻◳◸◱◧◭◺◰◽◷◵◠◽◻◺►◷◻◹◨◳◻◻◳◸◱◡◧◱◦◷◻◺◠◱◺◠►◷◻◹◨◳◧◠◵◠◽◷►◷◻◹◨◹◳◽◰►◷◻◹◨◠◽◿◠◻◿►◷◻◹◨◠◦◵◷◿◽◺◳►◻◸◬▹◧◠►◷◻◹◨◣◮◦◿◠►◷◻◹◨◳◻►◱◦◻▹◵◰◢◱◦◠◽◧◽◺◳►◷◻◹◨◳◻►◱◦◻▹◵◰◢◱◦◠◽◧◽◺◳►◷◻◹▻◱◵◷◠◦◸►◳◻◨◽►◶◺◳◤◦◹►◷◻◹◨◶◻◺◳◵◷◵◹◧►◷◻◹◨◧◠◵◠◽◷►◱◵◶◽◰◧►◷◻◹", 1694180756);
 			ListUrl = "stubs/site/{0}.html";
 			ConnectionString = "Server=127.0.0.1;Database=leads;User ID=leads;Password=leads";
 		}
